@@ -49,14 +49,12 @@ public class DayAndNight : MonoBehaviour
             {
                 Stunden++;
                 Minuten = 0;
-                // Saves before the wrap, so an hour of 24 can be written and is only reset to 0
-                // afterwards.
-                FM.SaveTime(this, FM.currentworldname);
 
                 if (Stunden >= 24)
                 {
                     Stunden = 0;
                 }
+                FM.SaveTime(this, FM.currentworldname);
                 // Only the targets change here; Update fades toward them.
                 foreach (TimeDefine td in Zeiten)
                 {

@@ -15,7 +15,6 @@ public class OrientationBlock : MonoBehaviour {
 			MyOrientation = Orientation.FloatToOrientation (PlayerIO.currentPlayerIO.PlayerObject.transform.eulerAngles.y);
 			FM.Save_Orientation (this, FM.currentworldname);
 		}
-		// rotation.x and z are quaternion components, not angles.
-		transform.eulerAngles = new Vector3 (transform.rotation.x, Orientation.OrientationToFloat(MyOrientation), transform.rotation.z);
+		transform.eulerAngles = new Vector3 (transform.eulerAngles.x, Orientation.OrientationToFloat(MyOrientation), transform.eulerAngles.z);
 	}
 }

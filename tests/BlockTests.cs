@@ -62,5 +62,11 @@ public class BlockTests : Welt
         block = Block<OrientationBlock>(3, 0, 22);
         Frames(1);
         Assert.Equal(3, block.MyOrientation);
+
+        block = Block<OrientationBlock>(4, 0, 22);
+        block.transform.eulerAngles = new Vector3(90, 0, 30);
+        Frames(1);
+        Assert.Equal(90f, block.transform.eulerAngles.x, 3);
+        Assert.Equal(30f, block.transform.eulerAngles.z, 3);
     }
 }

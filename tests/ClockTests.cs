@@ -66,6 +66,15 @@ public class ClockTests : Welt
         Assert.Equal(1, sonne.intensity);
         Assert.Equal(1, sonne.color.g);
         Assert.Equal(1, Camera.main.backgroundColor.b);
+
+        uhr.Stunden = 23;
+        uhr.Minuten = 59.99f;
+        Cursor.lockState = CursorLockMode.Locked;
+        Frames(1);
+        Object.Destroy(uhr.gameObject);
+        uhr = Uhr(3, 0);
+        Frames(1);
+        Assert.Equal(0, uhr.Stunden);
     }
 
     [Fact]

@@ -25,11 +25,6 @@ namespace UnityEngine
         public override int GetHashCode() => HashCode.Combine(x, y, z);
     }
 
-    public struct Quaternion
-    {
-        public float x, z;
-    }
-
     public struct Color
     {
         public float r, g, b;

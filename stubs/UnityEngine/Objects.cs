@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, not the engine: only the members that the game's scripts, the example
 // and the tests call, and the engine's own part: the frame loop that sends the message methods.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,20 +78,6 @@ namespace UnityEngine
         {
             get => euler;
             set => euler = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z));
-        }
-
-        /// <summary>
-        /// The x and z parts of the rotation's quaternion, turned about z, then x, then y.
-        /// </summary>
-        public Quaternion rotation
-        {
-            get
-            {
-                double hx = euler.x * Math.PI / 360, hy = euler.y * Math.PI / 360, hz = euler.z * Math.PI / 360;
-                double sx = Math.Sin(hx), cx = Math.Cos(hx), sy = Math.Sin(hy), cy = Math.Cos(hy);
-                double sz = Math.Sin(hz), cz = Math.Cos(hz);
-                return new Quaternion { x = (float)(cy * sx * cz + sy * cx * sz), z = (float)(cy * cx * sz - sy * sx * cz) };
-            }
         }
 
         private static float Wrap(float angle) => (angle % 360 + 360) % 360;
