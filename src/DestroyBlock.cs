@@ -15,9 +15,9 @@ public class DestroyBlock : MonoBehaviour
         {
             // Integer division: with 5 textures each step is 25, but with 4 it is 33, so 99 is the
             // last threshold.
-            float an = (100 / (DestroyState.Length -1 )) * i;
+            float threshold = (100 / (DestroyState.Length -1 )) * i;
             // The 5 point lead shows a stage slightly early, e.g. 20% already shows the 25% stage.
-            if (an < percent + 5)
+            if (threshold < percent + 5)
             {
                 GetComponent<Renderer>().material.SetTexture("_MainTex", DestroyState[i]);
             }
@@ -27,10 +27,10 @@ public class DestroyBlock : MonoBehaviour
             }
         }
     }
-    public void TextureToPercent(float firstInt, float FromInt)
+    public void TextureToPercent(float part, float whole)
     {
-        // FromInt of 0 gives infinity or NaN; NaN fails every comparison, so no stage is set.
-        TextureToPercent((firstInt / FromInt) * 100);
+        // A whole of 0 gives infinity or NaN; NaN fails every comparison, so no stage is set.
+        TextureToPercent((part / whole) * 100);
     }
     public void ResetTexture()
     {
